@@ -112,8 +112,6 @@ namespace Assets.Scripts
                 }
             }
 
-            // This block has no return, so a single frame can both cancel and confirm when both
-            // inputs are released together.
             if (_state == MenuState.ShowAnswer)
             {
                 if (Input.GetKeyUp(KeyCode.E) || Input.GetMouseButtonUp(Consts.RightMouseButton))
@@ -130,6 +128,8 @@ namespace Assets.Scripts
                     }
 
                     GameEvents.MenuCancel.Publish(GameEventArgs.Empty);
+
+                    return;
                 }
 
                 if (Input.GetMouseButtonUp(Consts.LeftMouseButton) || Input.GetKeyUp(KeyCode.Space))
@@ -167,10 +167,9 @@ namespace Assets.Scripts
                 if (Input.GetAxis("Mouse ScrollWheel") < 0f)
                 {
                     MenuActions[_selectedMenuActionInd].UnSelect();
-                    // The upper bound comes from the live count of available actions, so with one
-                    // action the index stays at 0; with none it becomes -1, which is out of range
-                    // for MenuActions.
-                    _selectedMenuActionInd = Mathf.Min(_selectedMenuActionInd + 1, _selectedPerson.GetAvailableActions().Count - 1);
+                    // The upper bound comes from the live count of available actions, and the index
+                    // never drops below 0, even with none.
+                    _selectedMenuActionInd = Mathf.Max(Mathf.Min(_selectedMenuActionInd + 1, _selectedPerson.GetAvailableActions().Count - 1), 0);
                     MenuActions[_selectedMenuActionInd].Select();
                     return;
                 }

@@ -212,8 +212,7 @@ namespace Assets.Scripts
                 };
             }
 
-            // Door has an empty action list, so selecting it shows a menu with no actions and
-            // scrolling it would index -1.
+            // Door has an empty action list, so selecting it shows a menu with no actions.
             if (person.Name == "Door")
             {
                 return new List<PersonAction>();

@@ -75,6 +75,29 @@ namespace Tests
         }
 
         [Fact]
+        public void WheelOnAPersonWithNoActionsKeepsTheIndexInRange()
+        {
+            Assert.Contains("PersonName: Door", Play("mouse 140", "space"));
+
+            var output = Play("down", "up", "e");
+            Assert.DoesNotContain("Exception", output);
+            Assert.DoesNotContain("PersonName", output.Split("> e").Last());
+        }
+
+        [Fact]
+        public void CancelAndOkInOneFrameOnAnAnswerOnlyCancel()
+        {
+            Assert.Contains("Text: My troops need to be inspected.", Play("space", "down", "space", "space"));
+
+            Input.KeysReleased.Add(KeyCode.E);
+            var output = Play("space");
+            Assert.Contains("Sound: HitCancel", output);
+            Assert.DoesNotContain("Sound: Hit\n", output);
+            Assert.Contains("Action1: Look  (highlighted)", output);
+            Assert.DoesNotContain("Talk1", output);
+        }
+
+        [Fact]
         public void LookShowsTheTextAndCancelOrOkGoesBack()
         {
             var look = Play("space", "space");
