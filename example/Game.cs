@@ -285,7 +285,7 @@ namespace Example
             _panels.Clear();
             Create<Camera>("Camera").transform.rotation = Quaternion.Euler(-90, 0, 0);
             var icon = Create("WebIcon", new Vector3(0, 5, 0));
-            icon.transform.localScale = new Vector3(-0.1f, 0f, 1f);
+            icon.transform.localScale = new Vector3(-0.1f, 0.01f, 1f);
             icon.AddComponent<SphereCollider>().radius = 1;
             icon.AddComponent<WebIcon>().Url = "https://example.com/";
             Changes();

@@ -121,6 +121,7 @@ namespace Assets.Scripts
                     if (TextLabel.text == "Rest in pieces.")
                     {
                         GameEvents.GameOver.Publish(GameEventArgs.Empty);
+                        _state = MenuState.Moving;
                     }
                     else
                     {
@@ -139,6 +140,7 @@ namespace Assets.Scripts
                     if (TextLabel.text == "Rest in pieces.")
                     {
                         GameEvents.GameOver.Publish(GameEventArgs.Empty);
+                        _state = MenuState.Moving;
                     }
                     else if (_textQueue.Any())
                     {

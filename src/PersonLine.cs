@@ -31,30 +31,30 @@ namespace Assets.Scripts
             Ray ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, 500f));
             RaycastHit hit;
 
-            // If the ray hits nothing, the previous person and labels are kept, so a click can
-            // still select someone who is no longer under the crosshair.
+            // If the ray hits nothing, no one is selected and the labels hide.
+            _selectedPerson = null;
             if (Physics.Raycast(ray, out hit, 1000f))
             {
                 _selectedPerson = hit.transform.GetComponent<Person>();
+            }
 
-                if (_selectedPerson == null)
-                {
-                    NameLabel.gameObject.SetActive(false);
-                    JobLabel.gameObject.SetActive(false);
-                    HealthLabel.gameObject.SetActive(false);
-                    StatusLabel.gameObject.SetActive(false);
-                }
-                else
-                {
-                    NameLabel.gameObject.SetActive(true);
-                    JobLabel.gameObject.SetActive(true);
-                    HealthLabel.gameObject.SetActive(true);
-                    StatusLabel.gameObject.SetActive(true);
-                    NameLabel.text = _selectedPerson.Name;
-                    JobLabel.text = _selectedPerson.Job;
-                    HealthLabel.text = _selectedPerson.Health;
-                    StatusLabel.text = _selectedPerson.Status;
-                }
+            if (_selectedPerson == null)
+            {
+                NameLabel.gameObject.SetActive(false);
+                JobLabel.gameObject.SetActive(false);
+                HealthLabel.gameObject.SetActive(false);
+                StatusLabel.gameObject.SetActive(false);
+            }
+            else
+            {
+                NameLabel.gameObject.SetActive(true);
+                JobLabel.gameObject.SetActive(true);
+                HealthLabel.gameObject.SetActive(true);
+                StatusLabel.gameObject.SetActive(true);
+                NameLabel.text = _selectedPerson.Name;
+                JobLabel.text = _selectedPerson.Job;
+                HealthLabel.text = _selectedPerson.Health;
+                StatusLabel.text = _selectedPerson.Status;
             }
 
             HandleInput();

@@ -26,7 +26,7 @@ namespace Assets.Scripts
 
         public void OnMouseExit()
         {
-            transform.localScale = new Vector3(-0.1f, 0f, 1f);
+            transform.localScale = new Vector3(-0.1f, 0.01f, 1f);
         }
     }
 }

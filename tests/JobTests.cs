@@ -196,7 +196,7 @@ namespace Tests
         {
             Application.LoadLevel("gameover");
             Assert.Contains("WebIcon moved: position (0.00, 5.00, 0.00) heading 0.0 scale (-0.09, 0.01, 1.00)", Play("point 960 540"));
-            Assert.Contains("scale (-0.10, 0.00, 1.00)", Play("point 0 0"));
+            Assert.Contains("scale (-0.10, 0.01, 1.00)", Play("point 0 0"));
             Assert.Contains("Open URL: https://example.com/", Play("point 960 540", "click"));
         }
 

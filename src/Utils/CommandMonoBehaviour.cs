@@ -18,7 +18,7 @@ namespace Assets.Scripts.Utils
 
         public virtual void Update()
         {
-            for (int i = 0; i < _pendingCommands.Count; i++)
+            for (int i = 0, count = _pendingCommands.Count; i < count; i++)
             {
                 var command = _pendingCommands.Dequeue();
                 if (command.IsTime)
