@@ -29,10 +29,9 @@ namespace Assets.Scripts
 			// time.
 			_showGameOverTextTime = float.MaxValue;
 
-			var blackTexture = iTween.CameraTexture(Color.red);
 			// The fade overlay is added up front so CameraFadeTo has something to fade when the
 			// game ends.
-			iTween.CameraFadeAdd(blackTexture);	
+			iTween.CameraFadeAdd(iTween.CameraTexture(Color.red));
 		}
 
 		private void OnGuards(GameEventArgs args)
