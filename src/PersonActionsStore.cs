@@ -42,7 +42,7 @@ namespace Assets.Scripts
                     new TalkWithPersonAction(new TalkTree(
                         new TalkPair("Who is inside?", "How you dare to ask that? The Lord of this vast lands, the Perfection itself, the guide for us all in the search for understanding."),
                         new TalkPair("I would like to cross that door", "No one can without a good reason, such as being an imminent savior. We are surrounded by those asymmetric clerks; we cannot just put our Leader in danger."),
-                        new TalkPair("I have an audience with Lord Pratchett", "It seems correct, although I would not trust such a pro rebel as Gibson is. But his father is who everybody knows and... You know how things work it this life, Philip.", "KEY5", "KEY6")
+                        new TalkPair("I have an audience with Lord Pratchett", "It seems correct, although I would not trust such a pro rebel as Gibson is. But his father is who everybody knows and... You know how things work it this life, Philip.", Keys.KEY5, Keys.KEY6)
                         )
                     )
                 };
@@ -64,7 +64,7 @@ namespace Assets.Scripts
                     new TalkWithPersonAction(new TalkTree(
                         new TalkPair("What happened here?", "They detonated something on the other side of the wall, some pieces broke aside and we three are thinking about how to fix it.", new TalkTree("Any idea of what to do with the wall?", "The first idea was to pile the pieces again, but we are not strong enough to do so. Some days you just want to have glue.")),
                         new TalkPair("Are you a closed team?", "Somehow, we are. You can hang around, no problem, but people of my and their kind take care of this issues more often that your people. You should know that."),
-                        new TalkPair("Gibson wants to know if there is a small hole in the wall", "Not really, not yet, although it will not take long or a very hard effort. And once a single of those spiky ignorant fits in, it will be us or they. I do not want to think about that!", "KEY2", "KEY3")
+                        new TalkPair("Gibson wants to know if there is a small hole in the wall", "Not really, not yet, although it will not take long or a very hard effort. And once a single of those spiky ignorant fits in, it will be us or they. I do not want to think about that!", Keys.KEY2, Keys.KEY3)
                         )
                     )
                 };
@@ -104,7 +104,7 @@ namespace Assets.Scripts
                     new TalkWithPersonAction(new TalkTree(
                         new TalkPair("What is going on?", "My troops need to be inspected. Six of my men died during the last fight and it is mandatory to check that these ones can still resist one of those strike bombs the rebels made"),
                         new TalkPair("They all look so parallel...", "My troops know how to stand. I met them when they were not longer than any of my sides; and they have received training since then!"),
-                        new TalkPair("Do you need any help?", "From an administrator like you? You should talk to someone who knows how you could serve in this war. The last pentagon I seen in the battlefield was finally renamed as Tangram.", null, "KEY1")
+                        new TalkPair("Do you need any help?", "From an administrator like you? You should talk to someone who knows how you could serve in this war. The last pentagon I seen in the battlefield was finally renamed as Tangram.", null, Keys.KEY1)
                         )
                     )
                 };
@@ -125,7 +125,7 @@ namespace Assets.Scripts
                 {
                     new LookAtPersonAction("Status", "21h.33m. 19°. Home of Sir Pratchett. X: 123.543654 Y: 73.238159."),
                     new LookAtPersonAction("Advice", "Eat healthy, sport, star away from women."),
-                    new LookAtPersonAction("Validate card", "You are now entitled by Gibson Pratchett to meet Lord Pratchett.") {AccessKey = "KEY4", RewardKey = "KEY5"}
+                    new LookAtPersonAction("Validate card", "You are now entitled by Gibson Pratchett to meet Lord Pratchett.") {AccessKey = Keys.KEY4, RewardKey = Keys.KEY5}
                 };
             }
 
@@ -151,8 +151,8 @@ namespace Assets.Scripts
                                 new TalkPair("What do you mean?", "This has been hold for too long. Now it is time for things to change, but changes make people afraid. I think we should consider alternative ways to straight confrontation."),
                                 new TalkPair("Commander Clark said I may be helpful",
                                     "Really? That is a really great surprise in such a bad context, although an administrator like you should be only able to perform diplomatic mission. Otherwise, it would be suicidal. Let me think...",
-                                    "KEY1",
-                                    "KEY2"
+                                    Keys.KEY1,
+                                    Keys.KEY2
                                     ) {
                                         NextAnswers = new List<string>
                                         {
@@ -162,7 +162,7 @@ namespace Assets.Scripts
                                     }
                                 )
                                 ),
-                        new TalkPair("The wall has no hole but it would not take much to make one", "Perfect! So you can show your eye trough it and talk with the other side while no spike can go deeply in; it is risky, but negotiation seems like our only true hope.", "KEY3", "KEY4")
+                        new TalkPair("The wall has no hole but it would not take much to make one", "Perfect! So you can show your eye trough it and talk with the other side while no spike can go deeply in; it is risky, but negotiation seems like our only true hope.", Keys.KEY3, Keys.KEY4)
                             {
                                 NextAnswers = new List<string>
                                 {
